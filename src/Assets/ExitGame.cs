@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class ExitGame : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () 
+	{
+	}
+	
+
+	
+	// Update is called once per frame
+	void Update () 
+	{
+
+	}
+	
+	void OnMouseDown()
+	{
+		Application.Quit ();
+	}
+	
+	void OnMouseUp()
+	{
+	}
+}

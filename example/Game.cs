@@ -44,7 +44,7 @@ public static class Game
 		hud.AddComponent<AudioSource>();
 	}
 
-	static void Load(string name)
+	public static void Load(string name)
 	{
 		GameObject.loaded.Clear();
 		GUI.drawn.Clear();

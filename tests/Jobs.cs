@@ -121,21 +121,17 @@ public class Jobs
 		Assert.True(OnScreen.instance.paused);
 	}
 
-	static OldPlayer Classic()
+	// The player of one of the host's levels.
+	static T Level<T>(string name) where T : Component
 	{
-		Game.Hud();
-		var player = Game.Make("Player").AddComponent<OldPlayer>();
-		player.Vel = 0.5f;
-		Game.Make("HighWay", "HighColl", y: 15);
-		Game.Make("LowWay", "LowColl");
-		Game.Start();
-		return player;
+		Game.Load(name);
+		return GameObject.loaded.Find(o => o.name == "Player").GetComponent<T>();
 	}
 
 	[Fact]
 	public void OldPlayerRunsStepsCountsOrbsAndSlowsToGameOverInATrap()
 	{
-		var player = Classic();
+		var player = Level<OldPlayer>("Classic");
 		Game.Command("touch 100 300 2");
 		At(-0.2f, 0, 1, player.transform);
 		Game.Command("touch 900 300");
@@ -147,7 +143,7 @@ public class Jobs
 
 		Game.Command("hit trap");
 		Game.Command("frames 12");
-		Assert.Null(Game.level);
+		Assert.Equal("Classic", Game.level);
 		Game.Command("frames 1");
 		Assert.Equal("GameOver", Game.level);
 	}
@@ -155,7 +151,7 @@ public class Jobs
 	[Fact]
 	public void OldPlayerIsPushedBackTurnedAndSetBackByItsColliders()
 	{
-		var player = Classic();
+		var player = Level<OldPlayer>("Classic");
 		Game.Command("hit LimiteE");
 		Game.Command("hit LimiteE2");
 		At(0.3f, 0, 0.3f, player.transform);
@@ -190,7 +186,7 @@ public class Jobs
 	[Fact]
 	public void OldPlayerSpeedsUpWithPointsAndStandsWhilePaused()
 	{
-		var player = Classic();
+		var player = Level<OldPlayer>("Classic");
 		foreach (var (points, vel) in new[] { (10, 0.75f), (20, 1f), (30, 1.25f), (40, 1.5f) })
 		{
 			OnScreen.instance.Points = points;
@@ -202,22 +198,10 @@ public class Jobs
 		At(0, 0, 3.5f, player.transform);
 	}
 
-	static Player Tube()
-	{
-		var player = Game.Make("Player").AddComponent<Player>();
-		player.NormalTurn = Game.Make("NormalTurn");
-		player.InverseTurn = Game.Make("InverseTurn");
-		player.CollisorPosition = Game.Make("CollisorPosition", z: 20);
-		player.NeutralPosition = Game.Make("NeutralPosition", y: -50);
-		Game.Start();
-		return player;
-	}
-
 	[Fact]
 	public void PlayerRunsTapsToAWayAndTurns()
 	{
-		var player = Tube();
-		player.Vel = 0.5f;
+		var player = Level<Player>("Tube");
 		Game.Command("touch 50 300");
 		At(-5, 0, 0.5f, player.transform);
 		Game.Command("hit TLeft");
@@ -232,7 +216,8 @@ public class Jobs
 	[Fact]
 	public void PlayerTapsOnlyWhereItsWayAllows()
 	{
-		var player = Tube();
+		var player = Level<Player>("Tube");
+		player.Vel = 0;
 		Game.Command("touch 480 300");
 		Game.Command("hit Way.1");
 		Game.Command("touch 50 300");
@@ -254,7 +239,7 @@ public class Jobs
 	[Fact]
 	public void PlayerAxisTurnsAndWrapsAtAFullTurn()
 	{
-		var player = Tube();
+		var player = Level<Player>("Tube");
 		player.VerticalAxisSpeed = 100;
 		Game.Command("frames 3");
 		Assert.Equal(300, player.VerticalAxis);
@@ -268,7 +253,7 @@ public class Jobs
 	[Fact]
 	public void PlayerTurnsAtRandomAsItsLastDrawSays()
 	{
-		var player = Tube();
+		var player = Level<Player>("Tube");
 		Game.Frame();
 		Assert.InRange(player.randomValue, 0, 1);
 		var turn = player.randomValue < 1 ? 90 : -90;
@@ -280,7 +265,7 @@ public class Jobs
 	[Fact]
 	public void PlayerPutsTheTurnPiecesByUnion()
 	{
-		var player = Tube();
+		var player = Level<Player>("Tube");
 		Game.Command("hit Union1");
 		At(0, 0, 20, player.NormalTurn.transform);
 		At(0, -50, 0, player.InverseTurn.transform);

@@ -78,7 +78,7 @@ public class Jobs
 
 		var way = groups[0].transform.position.x;
 		Assert.InRange(way, 1, 9);
-		Assert.All(groups, g => Assert.Equal(new Vector2(way, -way), (Vector2)g.transform.position));
+		Assert.All(groups, g => Assert.Equal((way, -way), (g.transform.position.x, g.transform.position.y)));
 		// OrbZFormula: 4.5 * 2 + 4.5 - 0.5 * (10 - 2)
 		Assert.All(groups, g => Assert.InRange(g.transform.position.z, -9.5f, 9.5f));
 		Assert.Equal(5, groups.Select(g => g.transform.position.z).Distinct().Count());

@@ -93,20 +93,8 @@ namespace UnityEngine
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 
 		public override string ToString() => FormattableString.Invariant($"({x:F1}, {y:F1}, {z:F1})");
-	}
-
-	public struct Vector2
-	{
-		public float x, y;
-
-		public Vector2(float x, float y)
-		{
-			this.x = x;
-			this.y = y;
-		}
 	}
 
 	public struct Quaternion

@@ -45,9 +45,7 @@ public class OldPlayer : MonoBehaviour {
 		{
 			if(Input.GetButton ("Fire1") )
 			{
-				Vector2 TouchPosition = Input.mousePosition;
-				
-				if(TouchPosition.x < Screen.width/2)
+				if(Input.mousePosition.x < Screen.width/2)
 				{
 					transform.Translate (Vector3.left * leftvel);
 				}

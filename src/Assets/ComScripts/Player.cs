@@ -99,9 +99,7 @@ public class Player : MonoBehaviour
 		{
 			if(Input.GetButtonDown("Fire1") )
 			{
-				Vector2 TouchPosition = Input.mousePosition;
-				
-				if(TouchPosition.x < LeftToucharea)
+				if(Input.mousePosition.x < LeftToucharea)
 				{	
 					transform.Translate (Vector3.left * 5);
 				}
@@ -112,9 +110,7 @@ public class Player : MonoBehaviour
 		{
 			if(Input.GetButtonDown("Fire1") )
 			{
-				Vector2 TouchPosition = Input.mousePosition;
-				
-				if(TouchPosition.x > RightToucharea)
+				if(Input.mousePosition.x > RightToucharea)
 				{
 					transform.Translate (Vector3.right * 5);
 				}
@@ -124,9 +120,7 @@ public class Player : MonoBehaviour
 		{
 			if(Input.GetButtonDown("Fire1") )
 			{
-				Vector2 TouchPosition = Input.mousePosition;
-				
-				if(TouchPosition.y < DownToucharea)
+				if(Input.mousePosition.y < DownToucharea)
 				{
 					transform.Translate (Vector3.down * 5);
 				}
